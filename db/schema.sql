@@ -21,3 +21,9 @@ create table P_LiuChengHanShuLeiBie (
 	JiLuLeiXing bigint,
 	GuanLianBiaoShi bigint
 );
+
+-- 全局库（GuanLianBiaoShi -1）：生成的代码用到的工作流引擎FlowWork（KuangJiaKuBiaoZhi 0，在DllPath下）与System.Data、System.Xml（1，按名称）
+insert into P_LiuChengDongTaiKu (HangBiaoShi, BiaoShi, KuangJiaKuBiaoZhi, GuanLianBiaoShi, JiLuLeiXing, MiaoShu, JianCheng) values
+	(1, 1, 0, -1, 0, '工作流引擎FlowWork', 'PRITATO.GongZuoLiu.FlowWork.dll'),
+	(2, 2, 1, -1, 0, 'System.Data', 'System.Data.dll'),
+	(3, 3, 1, -1, 0, 'System.Xml', 'System.Xml.dll');

@@ -49,6 +49,8 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 					lFunc = new Func();
 					lFunc.FUNC_ID = mDr["HanShuBiaoShi"].ToString();
 					lFunc.FUNC_NAME = mDr["HanShuMingCheng"].ToString();
+					lFunc.FUNC_FULL = mDr["HanShuQuanCheng"].ToString();
+					lFunc.FUNC_DESC = mDr["HanShuShuoMing"].ToString();
                     if (mDr["HanShuNeiRong"] != DBNull.Value)
                     {
                         if (mRunDy != null)
@@ -57,7 +59,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
                         }
                     }
 			
-					mFuncs.Add(lFunc.FUNC_ID,lFunc);
+					mFuncs.Add(lFunc.FUNC_NAME,lFunc);
 
 				}
 				mDr = null;
@@ -121,12 +123,28 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 
 		public bool remove(int Index)
 		{
-			return true;
+			try
+			{
+				mFuncs.Remove(Index);
+				return true;
+			}
+			catch
+			{
+				return false;
+			}
 		}
 
 		public bool remove(string Name)
 		{
-			return true;
+			try
+			{
+				mFuncs.Remove(Name);
+				return true;
+			}
+			catch
+			{
+				return false;
+			}
 		}
 
 		public bool Clear()

@@ -99,7 +99,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			    {
                     if (strPath != "" && mLiuChengDongTaiKu.Item(i).KuangJiaKuBiaoZhi == 0)
                     {
-                        strNameSpaceDlls[i] = strPath + "\\" + mLiuChengDongTaiKu.Item(i).JianCheng;
+                        strNameSpaceDlls[i] = System.IO.Path.Combine(strPath, mLiuChengDongTaiKu.Item(i).JianCheng);
                     }
                     else
                     {
