@@ -73,13 +73,19 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll.Tests
 			Assert.Equal("hi", lRun.RunFunc("NiHao()"));
 			Assert.Equal("", lRun.RunFunc("WuCi()"));
 			Assert.Equal("", lRun.Clear());
+
+			Assert.Equal("", lRun.InitFunc());
+			Assert.True(lRun.InitDataInst());
+			Assert.Equal("5", lRun.RunFunc("JiaFa(2,3)"));
 		}
 
 		[Fact]
 		public void InitFunc_CompileError_GivesLineWithinFunctionCode()
 		{
 			HanShu("F3", "Cuo", "public string F3(){\nreturn x;\n}", "9103");
-			Assert.StartsWith("第2行：", XinRun(9103).InitFunc());
+			RunDynamic lRun = XinRun(9103);
+			Assert.StartsWith("第2行：", lRun.InitFunc());
+			Assert.StartsWith("第2行：", lRun.InitFunc());
 		}
 
 		[Fact]

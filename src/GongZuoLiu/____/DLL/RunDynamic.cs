@@ -108,16 +108,17 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			    }
                 if (!isOnlyCheck) {
                     mFuncs = null;
+                    strDyFuncs = "";
                     mFuncs = new Funcs(this);
                     mFuncs.Init(_FuWuQiBiaoShi, _GuanLianBiaoShi);
                 }
                 
-                strNameSpaces += "using System;\n";
+                strNameSpaces = "using System;\n";
                 strNameSpaces += "using System.Data;\n";
                 strNameSpaces += "using System.Reflection;\n";
                 strNameSpaces += "using System.Reflection.Emit;\n";
                 strNameSpaces += "using System.Xml;\n";
-                strDyFuncBegin += "namespace PRITATO.GongZuoLiu.FlowDynamicDll{\n";
+                strDyFuncBegin = "namespace PRITATO.GongZuoLiu.FlowDynamicDll{\n";
                 strDyFuncBegin += "public class RunFuncClass{\n";
                 // 动态加载类库时，为了灵活改变被调用类库中函数调用对象，把被调用类库中全局以外变量
                 // 配置在这里
@@ -125,7 +126,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
                 strDyFuncBegin += "private string strFuWuQiBiaoShi=\"\";\n";
 
                 strDyFuncBegin += "public  RunFuncClass(object aWork,string asFuWuQiBiaoShi){ CurFlowWork=(PRITATO.GongZuoLiu.FlowWork.FlowWork)aWork;strFuWuQiBiaoShi=asFuWuQiBiaoShi; }\n";
-                strDyFuncEnd += "}}";
+                strDyFuncEnd = "}}";
 
                 strDyDllCodes = strNameSpaces + strDyFuncBegin + strDyFuncs + strDyFuncEnd;
                 Dyassembly = ComplieCodeDomToAssembly(strDyDllCodes, new Microsoft.CSharp.CSharpCodeProvider());
