@@ -245,7 +245,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			}
 			catch (Exception e)
 			{
-				return e.Message.ToString();
+				return e.Message;
 			}
 
 		}
@@ -268,7 +268,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			}
 			catch (Exception e)
 			{
-				return e.Message.ToString();
+				return e.Message;
 			}
 		}
 
@@ -376,7 +376,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			}
 			catch(Exception e)
 			{
-				return e.Message.ToString();
+				return e.Message;
 			}
 		}
 

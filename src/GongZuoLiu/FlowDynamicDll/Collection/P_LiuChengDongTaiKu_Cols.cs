@@ -177,7 +177,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 			catch(Exception err)
 			{
 				_cols.Clear();
-				return err.Message.ToString();
+				return err.Message;
 			}
 		}
 		#endregion
