@@ -355,9 +355,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 
 		public string DeleteSQL(string asHangBiaoShi)
 		{
-			string lSQL;
-			lSQL= " Delete From "+BiaoMingCheng + " Where HangBiaoShi="+SqlId(asHangBiaoShi);
-			return lSQL;
+			return " Delete From "+BiaoMingCheng + " Where HangBiaoShi="+SqlId(asHangBiaoShi);
 		}
 
 		public string UpdateData(string BiaoShi)

@@ -26,7 +26,6 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
 		{
 			try
 			{
-				bool lBol = false;
 				string strTmp = "";
 				Func lFunc = null;
 				
@@ -66,8 +65,7 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
  				ldb.DataAccessManage.Close();
                 ldb.Clear();
                 ldb = null;
-				lBol = true;
-				return lBol;
+				return true;
 			}
 			catch
 			{

@@ -151,17 +151,14 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
         {
             try
             {
-                bool myReturn = false;
                 if (strErrInfo != "")
                 {
-                    myReturn = false;
-                    return myReturn;
+                    return false;
                 }
                 tFunRun = Dyassembly.GetType("PRITATO.GongZuoLiu.FlowDynamicDll.RunFuncClass", true, true);
                 //构造函数参数个数和语句
                 objDyRun = tFunRun.InvokeMember(null, BindingFlags.CreateInstance, null, null,new object[]{CurFlowWork,_FuWuQiBiaoShi});
-                myReturn = true;
-                return myReturn;
+                return true;
             }
             catch
             {
@@ -203,7 +200,6 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
                 string strTemp = "";
                 string[] strPara;
                 string strPara2 = "";
-                string myReturn = "";
                 strTemp = FuncName;
                 strPara = strTemp.Split("(".ToCharArray());
                 strTemp = strPara[0];
@@ -217,19 +213,17 @@ namespace PRITATO.GongZuoLiu.FlowDynamicDll
                         strPara = strPara2.Split(")".ToCharArray());
                         strPara2 = strPara[0];
                         strPara = strPara2.Split(",".ToCharArray());
-                        myReturn = tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, strPara).ToString();
+                        return tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, strPara).ToString();
                     }
                     else
                     {
-                        myReturn = tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, null).ToString();
+                        return tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, null).ToString();
                     }
                 }
                 else
                 {
-                    myReturn = tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, null).ToString();
+                    return tFunRun.InvokeMember(strTemp, BindingFlags.InvokeMethod, null, objDyRun, null).ToString();
                 }
-
-                return myReturn;
             }
             catch
             {
